@@ -1,5 +1,4 @@
-// The start, in the Unity host's part: it builds the title and game scenes as their scene files would hold
-// them, then runs frames on standard input (see README.md).
+// The start, in the Unity host's part: it builds the two scenes and runs frames on standard input (README.md).
 using System;
 using System.Linq;
 using UnityEngine;
@@ -25,16 +24,17 @@ public static class Example
         SceneManager.LoadScene("Title");
     }
 
-    // FRAMES, then buttons held, AXIS=VALUE (_ for a space) or click=BUTTON on the first frame. False once quit.
+    // False once quit.
     public static bool Run(string line)
     {
         var words = line.Split(' ').Select(w => w.Replace('_', ' ').Split('=')).ToList();
-        var click = words.Find(w => w[0] == "click")?[1];
+        var click = words.Find(w => w[0] == "click");
+        words.Remove(click);
         Input.held = words.Skip(1).Where(w => w.Length == 1).Select(w => w[0]).ToHashSet();
-        Input.axes = words.Where(w => w.Length == 2 && w[0] != "click").ToDictionary(w => w[0], w => float.Parse(w[1]));
+        Input.axes = words.Where(w => w.Length == 2).ToDictionary(w => w[0], w => float.Parse(w[1]));
         for (int i = int.Parse(words[0][0]); i > 0 && !Application.quitting; i--, click = null)
         {
-            Find(click ?? "")?.GetComponent<Button>().onClick();
+            Find(click?[1] ?? "")?.GetComponent<Button>().onClick();
             SceneManager.Frame();
         }
         return !Application.quitting;
@@ -49,11 +49,11 @@ public static class Example
         {
             return $"{Time.time:F2} Title photo={Active("Photo")} credit={Active("Credit")} radio={Get<AudioSource>("Radio").clip?.name}";
         }
-        var cam = Find("Camera").transform;
-        return $"{Time.time:F2} Game pos={Find("Player").transform.position} grounded={Get<NewPlayerMovement>("Player").grounded} " +
-            $"pitch={(cam.localEulerAngles.x + 180) % 360 - 180:F1} cam={cam.localPosition} gun={Find("Gun").transform.localPosition} " +
-            $"reticle={Find("Reticle").activeSelf} bar={Get<Image>("ReloadBar").color} door={Find("Door") != null} " +
-            $"smoke={SceneManager.objects.Count(g => g.name == "Smoke(Clone)")} capture={Get<Text>("CaptureText").text} objective={Get<Text>("Objective 1").color.a:F2}";
+        var (move, gun) = (Get<NewPlayerMovement>("Player"), Get<GunScript>("Gun"));
+        var cam = move.playercam.transform;
+        return $"{Time.time:F2} Game pos={move.transform.position} grounded={move.grounded} pitch={(cam.localEulerAngles.x + 180) % 360 - 180:F1} " +
+            $"cam={cam.localPosition} gun={gun.transform.localPosition} reticle={gun.reticle.gameObject.activeSelf} bar={gun.ammoreloadbar.color} " +
+            $"door={Find("Door") != null} smoke={SceneManager.objects.Count(g => g.name == "Smoke(Clone)")} capture={Get<Text>("CaptureText").text} objective={Get<Text>("Objective 1").color.a:F2}";
     }
 
     static T Add<T>(string name, Vector3 at = default, Transform parent = null) where T : Component, new() =>
@@ -75,8 +75,7 @@ public static class Example
         music.clipcredits = music.clips.Select(c => new GameObject("Credit " + c.name)).ToArray();
         var title = Add<TitleScreenButton>("Title");
         (title.SceneName, title.campaign, title.multiplayer, title.options, title.exit) = ("Game", Add<Button>("campaign"), Add<Button>("multiplayer"), Add<Button>("options"), Add<Button>("exit"));
-        title.campaign.onClick = title.SceneChange;
-        title.exit.onClick = title.Close;
+        (title.campaign.onClick, title.exit.onClick) = (title.SceneChange, title.Close);
     }
 
     static void Game()

@@ -18,11 +18,10 @@ public static class SceneManager
         objects.Clear();
         MonoBehaviour.routines.Clear();
         Physics.contacts.Clear();
-        sceneName = name;
-        scenes[name]();
+        scenes[sceneName = name]();
     }
 
-    // The components of type T on active objects still in the scene, in the order the objects were made.
+    // On active objects still in the scene, in the order they were made.
     internal static IEnumerable<T> Live<T>() => objects.ToList().Where(g => g.activeSelf && objects.Contains(g)).SelectMany(g => g.components.OfType<T>().ToList());
 
     public static void Frame()
@@ -43,7 +42,7 @@ public static class SceneManager
         }
         objects.RemoveAll(doomed.Contains);
         doomed.Clear();
-        Input.last = new HashSet<string>(Input.held);
+        Input.last = new(Input.held);
         Time.frameCount++;
     }
 }

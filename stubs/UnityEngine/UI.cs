@@ -3,19 +3,7 @@ using System;
 
 namespace UnityEngine.UI;
 
-public class Text : Component
-{
-    public string text;
-    public Color color;
-}
-
-public class Image : Component
-{
-    public Color color;
-}
-
-public class Button : Component
-{
-    // Stands for the wiring that the scene file gives the button.
-    public Action onClick;
-}
+public class Text : Component { public string text; public Color color; }
+public class Image : Component { public Color color; }
+// onClick stands for the wiring that the scene gives the button.
+public class Button : Component { public Action onClick; }

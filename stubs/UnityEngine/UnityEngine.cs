@@ -1,5 +1,4 @@
-// A stand-in for the Unity engine, written from its callers (src/Assets, the example, the tests): plain box
-// physics; sounds are console lines.
+// A stand-in for the Unity engine, written from its callers: src/Assets, the example and the tests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,14 +45,11 @@ public struct Color
 public struct Quaternion
 {
     internal N.Quaternion q;
-    // Given with w >= 0 (q and -q are the same turn), so that it has the sign of the pitch.
+    // With w >= 0 (q and -q are one turn), x has the sign of the pitch.
     public float x => q.W < 0 ? -q.X : q.X;
 }
 
-public static class Mathf
-{
-    public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
-}
+public static class Mathf { public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max); }
 
 public static class Time
 {
@@ -62,17 +58,9 @@ public static class Time
     public static float time => frameCount * deltaTime;
 }
 
-public static class Random
-{
-    static readonly System.Random random = new();
-    public static int Range(int min, int max) => random.Next(min, max);
-}
+public static class Random { static readonly System.Random random = new(); public static int Range(int min, int max) => random.Next(min, max); }
 
-public static class Application
-{
-    public static bool quitting;
-    public static void Quit() => quitting = true;
-}
+public static class Application { public static bool quitting; public static void Quit() => quitting = true; }
 
 public static class Input
 {
@@ -95,7 +83,7 @@ public class GameObject
     public GameObject(string name)
     {
         this.name = name;
-        transform = new Transform { gameObject = this };
+        transform = new() { gameObject = this };
         SceneManager.objects.Add(this);
     }
     public void SetActive(bool value) => activeSelf = value;
@@ -118,11 +106,12 @@ public class Component
 
 public class Transform : Component
 {
+    const float Radians = MathF.PI / 180;
     public Transform parent;
     public Vector3 localPosition;
-    N.Quaternion local = N.Quaternion.Identity;
+    internal N.Quaternion local = N.Quaternion.Identity;
     N.Quaternion world => parent == null ? local : parent.world * local;
-    public Quaternion localRotation { get => new() { q = local }; set => local = value.q; }
+    public Quaternion localRotation => new() { q = local };
     public Quaternion rotation => new() { q = world };
     public Vector3 position => parent == null ? localPosition : parent.position + parent.TransformDirection(localPosition);
     public Vector3 forward => TransformDirection(Vector3.forward);
@@ -131,8 +120,9 @@ public class Transform : Component
     public Vector3 TransformDirection(Vector3 direction) => N.Vector3.Transform(direction, world);
     public void Rotate(Vector3 eulers) => local *= Euler(eulers);
     public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-    static N.Quaternion Euler(Vector3 e) => N.Quaternion.CreateFromYawPitchRoll(e.y * MathF.PI / 180, e.x * MathF.PI / 180, e.z * MathF.PI / 180);
-    static float Degrees(float radians) => (radians * 180 / MathF.PI + 360) % 360;
+    // Unity's order: z, then x, then y.
+    static N.Quaternion Euler(Vector3 e) => N.Quaternion.CreateFromYawPitchRoll(e.y * Radians, e.x * Radians, e.z * Radians);
+    static float Degrees(float radians) => (radians / Radians + 360) % 360;
     public Vector3 localEulerAngles
     {
         get
@@ -159,23 +149,17 @@ public class MonoBehaviour : Component
     internal void Send(string message, params object[] args) =>
         GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) =>
-        new GameObject(original.name + "(Clone)") { tag = original.tag, layer = original.layer, transform = { localPosition = position, localRotation = rotation } };
+        new(original.name + "(Clone)") { transform = { localPosition = position, local = rotation.q } };
     public static void Destroy(GameObject obj, float t = 0) => SceneManager.doomed.Add(obj);
 }
 
-public class WaitForSeconds
-{
-    public float seconds;
-    public WaitForSeconds(float seconds) => this.seconds = seconds;
-}
+public record WaitForSeconds(float seconds);
+
+public record Collision(GameObject gameObject);
 
 public class Camera : Component { }
 
-public class AudioClip
-{
-    public string name;
-    public float length;
-}
+public class AudioClip { public string name; public float length; }
 
 public class AudioSource : Component
 {
@@ -185,13 +169,12 @@ public class AudioSource : Component
 
 public enum ForceMode { Force, Acceleration }
 
+// Of Unity's default mass, 1, so that a force and an acceleration change the velocity alike.
 public class Rigidbody : Component
 {
     public Vector3 velocity;
-    public float mass = 1;
     public bool useGravity = true;
-    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-        velocity += force * (mode == ForceMode.Force ? 1 / mass : 1) * Time.deltaTime;
+    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force * Time.deltaTime;
 }
 
 // A box of the given size around its object, not turned with it.
@@ -204,15 +187,7 @@ public class Collider : Component
     internal bool Touches(Collider o) => new[] { 0, 1, 2 }.All(i => Low(i) <= o.High(i) + 0.01f && o.Low(i) <= High(i) + 0.01f);
 }
 
-public class Collision
-{
-    public GameObject gameObject;
-}
-
-public struct RaycastHit
-{
-    public Transform transform;
-}
+public struct RaycastHit { public Transform transform; }
 
 public static class Physics
 {
@@ -233,20 +208,18 @@ public static class Physics
                 body.velocity.y = 0;
             }
         }
-        var now = boxes.SelectMany((a, i) => boxes.Skip(i + 1).Where(b => (a.GetComponent<Rigidbody>() ?? b.GetComponent<Rigidbody>()) != null && a.Touches(b)).Select(b => (a, b))).ToHashSet();
+        var now = (from a in boxes from b in boxes where a != b && (a.GetComponent<Rigidbody>() ?? b.GetComponent<Rigidbody>()) != null && a.Touches(b) select (a, b)).ToHashSet();
         foreach (var (a, b) in now.Except(contacts)) { Tell(a, b, a.isTrigger || b.isTrigger ? "OnTriggerEnter" : "OnCollisionEnter"); }
         foreach (var (a, b) in contacts.Except(now).Where(p => !p.a.isTrigger && !p.b.isTrigger)) { Tell(a, b, "OnCollisionExit"); }
         contacts = now;
     }
 
+    // Each contact is a pair both ways round: the first one's scripts hear of the second.
     static void Tell(Collider a, Collider b, string message)
     {
-        foreach (var (one, other) in new[] { (a, b), (b, a) })
+        foreach (var s in a.gameObject.components.OfType<MonoBehaviour>().ToList())
         {
-            foreach (var s in one.gameObject.components.OfType<MonoBehaviour>().ToList())
-            {
-                s.Send(message, message == "OnTriggerEnter" ? other : new Collision { gameObject = other.gameObject });
-            }
+            s.Send(message, message == "OnTriggerEnter" ? b : new Collision(b.gameObject));
         }
     }
 

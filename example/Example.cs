@@ -1,4 +1,4 @@
-// The start, in the Unity host's part: it builds the two scenes and runs frames on standard input (README.md).
+// The start, in the Unity host's part (README.md).
 using System;
 using System.Linq;
 using UnityEngine;
@@ -24,7 +24,7 @@ public static class Example
         SceneManager.LoadScene("Title");
     }
 
-    // False once quit.
+    // FRAMES, then buttons held, AXIS=VALUE (_ for a space) and click=BUTTON on the first frame. False on quit.
     public static bool Run(string line)
     {
         var words = line.Split(' ').Select(w => w.Replace('_', ' ').Split('=')).ToList();
@@ -44,8 +44,8 @@ public static class Example
 
     public static string State()
     {
-        string Active(string name) => SceneManager.objects.FirstOrDefault(g => g.activeSelf && g.name.StartsWith(name))?.name;
-        if (SceneManager.sceneName == "Title")
+        string Active(string name) => string.Join(",", SceneManager.objects.Where(g => g.activeSelf && g.name.StartsWith(name)).Select(g => g.name));
+        if (Find("Radio") != null)
         {
             return $"{Time.time:F2} Title photo={Active("Photo")} credit={Active("Credit")} radio={Get<AudioSource>("Radio").clip?.name}";
         }
@@ -53,7 +53,7 @@ public static class Example
         var cam = move.playercam.transform;
         return $"{Time.time:F2} Game pos={move.transform.position} grounded={move.grounded} pitch={(cam.localEulerAngles.x + 180) % 360 - 180:F1} " +
             $"cam={cam.localPosition} gun={gun.transform.localPosition} reticle={gun.reticle.gameObject.activeSelf} bar={gun.ammoreloadbar.color} " +
-            $"door={Find("Door") != null} smoke={SceneManager.objects.Count(g => g.name == "Smoke(Clone)")} capture={Get<Text>("CaptureText").text} objective={Get<Text>("Objective 1").color.a:F2}";
+            $"door={Find("Door") != null} smoke={Active("Smoke")} capture={Get<Text>("CaptureText").text} objective={Get<Text>("Objective 1").color.a:F2}";
     }
 
     static T Add<T>(string name, Vector3 at = default, Transform parent = null) where T : Component, new() =>
@@ -69,9 +69,8 @@ public static class Example
     static void Title()
     {
         var music = Add<MusicManager>("Music");
-        music.radio = Add<AudioSource>("Radio");
+        (music.radio, music.titlephotos) = (Add<AudioSource>("Radio"), new[] { new GameObject("Photo Fort"), new GameObject("Photo Coast") });
         music.clips = new[] { new AudioClip { name = "Harbour", length = 3 }, new AudioClip { name = "Hill", length = 4 } };
-        music.titlephotos = new[] { new GameObject("Photo Fort"), new GameObject("Photo Coast") };
         music.clipcredits = music.clips.Select(c => new GameObject("Credit " + c.name)).ToArray();
         var title = Add<TitleScreenButton>("Title");
         (title.SceneName, title.campaign, title.multiplayer, title.options, title.exit) = ("Game", Add<Button>("campaign"), Add<Button>("multiplayer"), Add<Button>("options"), Add<Button>("exit"));
@@ -86,16 +85,16 @@ public static class Example
         player.AddComponent<Rigidbody>();
         var move = player.AddComponent<NewPlayerMovement>();
         player.AddComponent<PlayerGravityScript>().gravityScale = 2;
-        var clamp = Add<CameraClamp>("Camera", new(0, 0.6f, 0), player.transform);
-        var cam = clamp.gameObject;
-        (clamp.view, clamp.UpperRange, clamp.LowerRange) = (cam.AddComponent<Camera>(), 0.45f, -0.45f);
+        var cam = Add<Camera>("Camera", new(0, 0.6f, 0), player.transform).gameObject;
+        var clamp = cam.AddComponent<CameraClamp>();
+        (clamp.view, clamp.UpperRange, clamp.LowerRange) = (cam.GetComponent<Camera>(), 0.45f, -0.45f);
         var gun = Add<GunScript>("Gun", new(0.4f, -0.3f, 0.6f), cam.transform);
         (move.scaler, move.rotatscaler, move.jumpscaler, move.playercam, move.gun) = (5, 20, 300, cam, gun.gameObject);
         (gun.playerview, gun.reticle, gun.ammoreloadbar, gun.shottime, gun.aimSpeed) = (cam, Add<Image>("Reticle"), Add<Image>("ReloadBar"), 2, 10);
         (gun.reloadstart, gun.reloadend, gun.smokeobject) = (new(1, 0, 0, 1), new(0, 1, 0, 1), new GameObject("Smoke"));
         SceneManager.objects.Remove(gun.smokeobject);
         (gun.defaultPos, gun.aimPos, gun.cameraDefaultPos, gun.cameraAimPos) = (gun.transform.localPosition, new(0, -0.2f, 0.5f), cam.transform.localPosition, new(0, 0.6f, 0.3f));
-        (gun.shotsounder, gun.reloadsounder) = (gun.gameObject.AddComponent<AudioSource>(), gun.gameObject.AddComponent<AudioSource>());
+        (gun.shotsounder, gun.reloadsounder) = (Add<AudioSource>("Gun shot"), Add<AudioSource>("Gun reload"));
         (gun.shotsounder.clip, gun.reloadsounder.clip) = (new AudioClip { name = "shot" }, new AudioClip { name = "reload" });
         Box("Door", "door", new(0, 1.5f, 20), new(2, 3, 0.2f));
         Box("Zone", null, new(6, 1, 0), new(4, 2, 4), true).AddComponent<CaptureZoneScript>().capturerate = Add<Text>("CaptureText");

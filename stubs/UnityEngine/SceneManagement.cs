@@ -1,4 +1,4 @@
-// A stand-in for Unity's scene manager, written from its callers; it also runs the frames.
+// A stand-in for Unity's scene manager, from its callers; it also runs the frames.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,21 +8,18 @@ namespace UnityEngine.SceneManagement;
 public static class SceneManager
 {
     public static Dictionary<string, Action> scenes = new();
-    public static string sceneName;
     public static List<GameObject> objects = new();
     internal static List<GameObject> doomed = new();
 
-    // Empties the scene and builds the one registered under that name.
     public static void LoadScene(string name)
     {
         objects.Clear();
         MonoBehaviour.routines.Clear();
         Physics.contacts.Clear();
-        scenes[sceneName = name]();
+        scenes[name]();
     }
 
-    // On active objects still in the scene, in the order they were made.
-    internal static IEnumerable<T> Live<T>() => objects.ToList().Where(g => g.activeSelf && objects.Contains(g)).SelectMany(g => g.components.OfType<T>().ToList());
+    internal static IEnumerable<T> Live<T>() => objects.ToList().Where(g => g.activeSelf && objects.Contains(g)).SelectMany(g => g.components.OfType<T>());
 
     public static void Frame()
     {

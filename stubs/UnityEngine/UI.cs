@@ -1,9 +1,9 @@
-// A stand-in for Unity's UI, written from its callers.
+// A stand-in for Unity's UI, from its callers.
 using System;
 
 namespace UnityEngine.UI;
 
 public class Text : Component { public string text; public Color color; }
 public class Image : Component { public Color color; }
-// onClick stands for the wiring that the scene gives the button.
+// onClick stands for the scene's wiring.
 public class Button : Component { public Action onClick; }

@@ -1,4 +1,4 @@
-// A stand-in for the Unity engine, written from its callers: src/Assets, the example and the tests.
+// A stand-in for the Unity engine, written from its callers.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +15,6 @@ public struct Vector3
     public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
     public static Vector3 up => new(0, 1, 0);
     public static Vector3 forward => new(0, 0, 1);
-    public float this[int i] => i == 0 ? x : i == 1 ? y : z;
     public static implicit operator N.Vector3(Vector3 v) => new(v.x, v.y, v.z);
     public static implicit operator Vector3(N.Vector3 v) => new(v.X, v.Y, v.Z);
     public static Vector3 operator +(Vector3 a, Vector3 b) => (N.Vector3)a + (N.Vector3)b;
@@ -34,18 +33,19 @@ public struct Vector4
 
 public struct Color
 {
-    public float r, g, b, a;
-    public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
-    public static implicit operator Vector4(Color c) => new(c.r, c.g, c.b, c.a);
-    public static implicit operator Color(Vector4 c) => new(c.v.X, c.v.Y, c.v.Z, c.v.W);
+    internal N.Vector4 v;
+    public Color(float r, float g, float b, float a) => v = new(r, g, b, a);
+    public float a => v.W;
+    public static implicit operator Vector4(Color c) => new() { v = c.v };
+    public static implicit operator Color(Vector4 c) => new() { v = c.v };
     public static Color Lerp(Color a, Color b, float t) => Vector4.Lerp(a, b, t);
-    public override string ToString() => $"RGBA({r:F2}, {g:F2}, {b:F2}, {a:F2})";
+    public override string ToString() => $"RGBA({v.X:F2}, {v.Y:F2}, {v.Z:F2}, {v.W:F2})";
 }
 
 public struct Quaternion
 {
     internal N.Quaternion q;
-    // With w >= 0 (q and -q are one turn), x has the sign of the pitch.
+    // w >= 0, so that x has the pitch's sign.
     public float x => q.W < 0 ? -q.X : q.X;
 }
 
@@ -120,7 +120,6 @@ public class Transform : Component
     public Vector3 TransformDirection(Vector3 direction) => N.Vector3.Transform(direction, world);
     public void Rotate(Vector3 eulers) => local *= Euler(eulers);
     public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-    // Unity's order: z, then x, then y.
     static N.Quaternion Euler(Vector3 e) => N.Quaternion.CreateFromYawPitchRoll(e.y * Radians, e.x * Radians, e.z * Radians);
     static float Degrees(float radians) => (radians / Radians + 360) % 360;
     public Vector3 localEulerAngles
@@ -141,10 +140,7 @@ public class MonoBehaviour : Component
     public void StartCoroutine(IEnumerator routine) => Run(routine);
     internal static void Run(IEnumerator routine)
     {
-        if (routine.MoveNext())
-        {
-            routines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
-        }
+        if (routine.MoveNext()) { routines.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0))); }
     }
     internal void Send(string message, params object[] args) =>
         GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
@@ -169,7 +165,7 @@ public class AudioSource : Component
 
 public enum ForceMode { Force, Acceleration }
 
-// Of Unity's default mass, 1, so that a force and an acceleration change the velocity alike.
+// Of Unity's default mass, 1: a force and an acceleration are alike.
 public class Rigidbody : Component
 {
     public Vector3 velocity;
@@ -177,14 +173,13 @@ public class Rigidbody : Component
     public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += force * Time.deltaTime;
 }
 
-// A box of the given size around its object, not turned with it.
 public class Collider : Component
 {
     public Vector3 size = new(1, 1, 1);
     public bool isTrigger;
-    internal float Low(int i) => transform.position[i] - size[i] / 2;
-    internal float High(int i) => transform.position[i] + size[i] / 2;
-    internal bool Touches(Collider o) => new[] { 0, 1, 2 }.All(i => Low(i) <= o.High(i) + 0.01f && o.Low(i) <= High(i) + 0.01f);
+    internal N.Vector3 Low => (N.Vector3)transform.position - (N.Vector3)size / 2;
+    internal N.Vector3 High => Low + (N.Vector3)size;
+    internal bool Touches(Collider o) => N.Vector3.LessThanOrEqualAll(N.Vector3.Max(Low - o.High, o.Low - High), new(0.01f));
 }
 
 public struct RaycastHit { public Transform transform; }
@@ -193,18 +188,17 @@ public static class Physics
 {
     internal static HashSet<(Collider a, Collider b)> contacts = new();
 
-    // Bodies move; one coming down onto a solid box stops on its top. Contacts that begin or end are told.
     internal static void Step()
     {
         var boxes = SceneManager.Live<Collider>().ToList();
         foreach (var body in SceneManager.Live<Rigidbody>())
         {
             var box = body.GetComponent<Collider>();
-            var bottom = box?.Low(1);
+            var bottom = box?.Low.Y;
             body.transform.localPosition += body.velocity * Time.deltaTime;
-            foreach (var o in boxes.Where(o => body.velocity.y < 0 && !o.isTrigger && o != box && bottom >= o.High(1) - 0.01f && box.Touches(o)))
+            foreach (var o in boxes.Where(o => body.velocity.y < 0 && !o.isTrigger && o != box && bottom >= o.High.Y - 0.01f && box.Touches(o)))
             {
-                body.transform.localPosition.y += o.High(1) - box.Low(1);
+                body.transform.localPosition.y += o.High.Y - box.Low.Y;
                 body.velocity.y = 0;
             }
         }
@@ -214,7 +208,6 @@ public static class Physics
         contacts = now;
     }
 
-    // Each contact is a pair both ways round: the first one's scripts hear of the second.
     static void Tell(Collider a, Collider b, string message)
     {
         foreach (var s in a.gameObject.components.OfType<MonoBehaviour>().ToList())
@@ -228,15 +221,11 @@ public static class Physics
         hit = default;
         foreach (var box in SceneManager.Live<Collider>().Where(c => (layerMask >> c.gameObject.layer & 1) != 0))
         {
-            float near = 0, far = maxDistance;
-            for (int i = 0; i < 3; i++)
+            N.Vector3 t1 = (box.Low - origin) / direction, t2 = (box.High - origin) / direction, near = N.Vector3.Min(t1, t2), far = N.Vector3.Max(t1, t2);
+            var enter = new[] { 0, near.X, near.Y, near.Z }.Max();
+            if (enter <= new[] { maxDistance, far.X, far.Y, far.Z }.Min())
             {
-                float t1 = (box.Low(i) - origin[i]) / direction[i], t2 = (box.High(i) - origin[i]) / direction[i];
-                (near, far) = (Math.Max(near, Math.Min(t1, t2)), Math.Min(far, Math.Max(t1, t2)));
-            }
-            if (near <= far)
-            {
-                (maxDistance, hit.transform) = (near, box.transform);
+                (maxDistance, hit.transform) = (enter, box.transform);
             }
         }
         return hit.transform != null;

@@ -15,7 +15,6 @@ public class Tests
         Load();
     }
 
-    // What was played, then the state line.
     string Play(string lines)
     {
         Array.ForEach(lines.Split('|'), line => Run(line));
@@ -68,7 +67,7 @@ public class Tests
     }
 
     [Fact]
-    public void PlayerFallsAtItsOwnGravityWithTheBodysOff()
+    public void PlayerFallsAtItsOwnGravityNotTheBodys()
     {
         Assert.Contains("pos=(0.00, 1.77, 0.00)", Play("1 Esc|1|1 Jump|10"));
         Assert.False(Get<Rigidbody>("Player").useGravity);

@@ -54,7 +54,7 @@ public static class Mathf { public static float Clamp(float value, float min, fl
 public static class Time
 {
     public const float deltaTime = 0.02f;
-    public static int frameCount;
+    internal static int frameCount;
     public static float time => frameCount * deltaTime;
 }
 
@@ -64,7 +64,8 @@ public static class Application { public static bool quitting; public static voi
 
 public static class Input
 {
-    public static HashSet<string> held = new(), last = new();
+    public static HashSet<string> held = new();
+    internal static HashSet<string> last = new();
     public static Dictionary<string, float> axes = new();
     public static bool GetButton(string name) => held.Contains(name);
     public static bool GetButtonDown(string name) => held.Contains(name) && !last.Contains(name);
@@ -165,7 +166,7 @@ public class AudioSource : Component
 
 public enum ForceMode { Force, Acceleration }
 
-// Of Unity's default mass, 1: a force and an acceleration are alike.
+// Of Unity's default mass, 1: force and acceleration alike.
 public class Rigidbody : Component
 {
     public Vector3 velocity;

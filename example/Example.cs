@@ -87,7 +87,7 @@ public static class Example
         player.AddComponent<PlayerGravityScript>().gravityScale = 2;
         var cam = Add<Camera>("Camera", new(0, 0.6f, 0), player.transform).gameObject;
         var clamp = cam.AddComponent<CameraClamp>();
-        (clamp.view, clamp.UpperRange, clamp.LowerRange) = (cam.GetComponent<Camera>(), 0.45f, -0.45f);
+        (clamp.view, clamp.UpperRange, clamp.LowerRange) = (cam.GetComponent<Camera>(), 53, -53);
         var gun = Add<GunScript>("Gun", new(0.4f, -0.3f, 0.6f), cam.transform);
         (move.scaler, move.rotatscaler, move.jumpscaler, move.playercam, move.gun) = (5, 20, 300, cam, gun.gameObject);
         (gun.playerview, gun.reticle, gun.ammoreloadbar, gun.shottime, gun.aimSpeed) = (cam, Add<Image>("Reticle"), Add<Image>("ReloadBar"), 2, 10);

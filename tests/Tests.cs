@@ -27,11 +27,9 @@ public class Tests
     [InlineData("1 Esc|45 Mouse_X=5|50 Vertical=1|1|50 Horizontal=1|1", "pos=(5.00, 1.00, -5.00)")]
     [InlineData("1 Esc|1|1 Jump|5|1 Jump|1", "1.62, 0.00) grounded=False pitch=0.0 cam=(0.00, 0.60, 0.00) gun=(0.40, -0.22")]
     [InlineData("1 Esc|1|1 Jump|5|50", "1.00, 0.00) grounded=True pitch=0.0 cam=(0.00, 0.60, 0.00) gun=(0.40, -0.30")]
-    [InlineData("1 Esc|90 Horizontal2=5|50 Vertical=1|1|10 Mouse_Y=40", "-5.00) grounded=True pitch=60.0")]
-    [InlineData("1 Esc|90 Horizontal2=5|10 Vertical2=-40", "pitch=-60.0")]
-    [InlineData("1 Esc|10 Mouse_Y=40", "pitch=53.4")]
-    [InlineData("1 Esc|10 Mouse_Y=-40", "pitch=-53.4")]
-    [InlineData("1 Esc|40 Horizontal=1|200", "capture=2 ")]
+    [InlineData("1 Esc|90 Horizontal2=5|50 Vertical=1|1|10 Mouse_Y=40", "-5.00) grounded=True pitch=-52.9")]
+    [InlineData("1 Esc|90 Horizontal2=5|10 Vertical2=-40", "pitch=52.9")]
+    [InlineData("1 Esc|40 Horizontal=1|200|40 Horizontal=-1|200", "capture=2 ")]
     [InlineData("1 Esc|1 Fire1|1|1 Fire1|47", "bar=RGBA(0.50, 0.50, 0.00, 1.00) door=False smoke=Smoke(Clone) ")]
     [InlineData("1 Esc|1 Fire1|1|1 Fire1", "Gun shot plays shot\nGun reload plays reload\n")]
     [InlineData("1 Esc|1 Fire1|175", "bar=RGBA(0.00, 1.00, 0.00, 1.00) door=False smoke= ")]
@@ -74,10 +72,13 @@ public class Tests
     }
 
     [Fact]
-    public void SomethingElseInTheZoneDoesNotStartTheCount()
+    public void SomethingElseInTheZoneLeavesTheCountAlone()
     {
         Play("1 Esc");
         Box("Crate", null, new(6, 1, 0), new(1, 1, 1)).AddComponent<Rigidbody>();
         Assert.Contains("capture= ", Play("100"));
+        Play("40 Horizontal=1");
+        Box("Crate", null, new(6, 1, 1), new(1, 1, 1)).AddComponent<Rigidbody>();
+        Assert.Contains("capture=2 ", Play("200"));
     }
 }

@@ -7,6 +7,7 @@ public class CameraClamp : MonoBehaviour
 
     public float UpperRange;
     public float LowerRange;
+    float pitch => (view.transform.localEulerAngles.x + 180) % 360 - 180;
     // Start is called before the first frame update
     void Start()
     {
@@ -16,9 +17,9 @@ public class CameraClamp : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (view.transform.rotation.x > UpperRange)
+        if (pitch > UpperRange)
         {
-            while (view.transform.rotation.x > UpperRange)
+            while (pitch > UpperRange)
             {
                 view.transform.Rotate(new Vector3(-0.1f, 0,0));
                 
@@ -27,10 +28,10 @@ public class CameraClamp : MonoBehaviour
 
         }
 
-        if (view.transform.rotation.x < LowerRange)
+        if (pitch < LowerRange)
         {
             
-            while (view.transform.rotation.x < LowerRange)
+            while (pitch < LowerRange)
             {
                 view.transform.Rotate(new Vector3(0.1f, 0, 0));
                 

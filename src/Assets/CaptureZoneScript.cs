@@ -32,6 +32,13 @@ public class CaptureZoneScript : MonoBehaviour
         {
             playerin = true;
         }
-        else { playerin = false;  }
+    }
+
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.CompareTag("Player"))
+        {
+            playerin = false;
+        }
     }
 }

@@ -45,8 +45,6 @@ public struct Color
 public struct Quaternion
 {
     internal N.Quaternion q;
-    // w >= 0, so that x has the pitch's sign.
-    public float x => q.W < 0 ? -q.X : q.X;
 }
 
 public static class Mathf { public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max); }
@@ -113,7 +111,6 @@ public class Transform : Component
     internal N.Quaternion local = N.Quaternion.Identity;
     N.Quaternion world => parent == null ? local : parent.world * local;
     public Quaternion localRotation => new() { q = local };
-    public Quaternion rotation => new() { q = world };
     public Vector3 position => parent == null ? localPosition : parent.position + parent.TransformDirection(localPosition);
     public Vector3 forward => TransformDirection(Vector3.forward);
     public Vector3 right => TransformDirection(new(1, 0, 0));
@@ -166,7 +163,7 @@ public class AudioSource : Component
 
 public enum ForceMode { Force, Acceleration }
 
-// Of Unity's default mass, 1: force and acceleration alike.
+// Mass 1: force and acceleration alike.
 public class Rigidbody : Component
 {
     public Vector3 velocity;
@@ -205,7 +202,7 @@ public static class Physics
         }
         var now = (from a in boxes from b in boxes where a != b && (a.GetComponent<Rigidbody>() ?? b.GetComponent<Rigidbody>()) != null && a.Touches(b) select (a, b)).ToHashSet();
         foreach (var (a, b) in now.Except(contacts)) { Tell(a, b, a.isTrigger || b.isTrigger ? "OnTriggerEnter" : "OnCollisionEnter"); }
-        foreach (var (a, b) in contacts.Except(now).Where(p => !p.a.isTrigger && !p.b.isTrigger)) { Tell(a, b, "OnCollisionExit"); }
+        foreach (var (a, b) in contacts.Except(now)) { Tell(a, b, a.isTrigger || b.isTrigger ? "OnTriggerExit" : "OnCollisionExit"); }
         contacts = now;
     }
 
@@ -213,7 +210,7 @@ public static class Physics
     {
         foreach (var s in a.gameObject.components.OfType<MonoBehaviour>().ToList())
         {
-            s.Send(message, message == "OnTriggerEnter" ? b : new Collision(b.gameObject));
+            s.Send(message, message.Contains("Trigger") ? b : new Collision(b.gameObject));
         }
     }
 

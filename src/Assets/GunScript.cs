@@ -73,10 +73,9 @@ public class GunScript : MonoBehaviour
            
             if (!reloading)
             {
-                int debugbitshift = (1 << 9);
-                debugbitshift = ~debugbitshift;
+                int layerMask = ~(1 << 9);
                 RaycastHit hit;
-                if (Physics.Raycast(playerview.transform.position, playerview.transform.TransformDirection(Vector3.forward), out hit, 1000f,debugbitshift))
+                if (Physics.Raycast(playerview.transform.position, playerview.transform.TransformDirection(Vector3.forward), out hit, 1000f,layerMask))
                 {
                     if (hit.transform.gameObject.CompareTag("door")){
 

@@ -57,7 +57,7 @@ public class NewPlayerMovement : MonoBehaviour
         rotatVert -= Input.GetAxis("Mouse Y")* rotatscaler * Time.deltaTime;
         rotatVert -= Input.GetAxis("Vertical2") * rotatscaler * Time.deltaTime;
         rotatVert = Mathf.Clamp(rotatVert, -60f, 60f);
-        playercam.transform.localEulerAngles = new Vector3(rotatVert, playercam.transform.localEulerAngles.y, playercam.transform.localEulerAngles.z); ;
+        playercam.transform.localEulerAngles = new Vector3(rotatVert, playercam.transform.localEulerAngles.y, playercam.transform.localEulerAngles.z);
 
 
     }
